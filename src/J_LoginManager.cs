@@ -1,0 +1,94 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+public class J_LoginManager : MonoBehaviour
+{
+    public Image loading_bar;
+    public GameObject LoGo_panel;
+    public AudioSource[] audio;
+
+    public bool buttonaudio = true;
+
+    
+    private void Start()
+    {
+        int i = 1;
+        i = PlayerPrefs.GetInt("main_audio_On", i);
+        if(i == 1)
+        {
+            audio[0].Play();
+        }
+        else
+        {
+            if (audio[0].isPlaying)
+            {
+                audio[0].Stop();
+            }
+        }
+
+        i = 1;
+        i = PlayerPrefs.GetInt("effect_audio_On", i);
+        if (i == 1)
+        {
+            buttonaudio = true;
+        }
+        else
+        {
+            buttonaudio = false;
+        }
+
+        StartCoroutine(Logo_Ctrl());
+
+    }
+    IEnumerator Logo_Ctrl()
+    {
+        LoGo_panel.SetActive(true);
+        yield return new WaitForSeconds(3.5f);//로고 넘어가는 시간
+        LoGo_panel.SetActive(false);
+    }
+    IEnumerator AsynchronousLoad()
+    {
+        //로딩 중 처리
+        yield return new WaitForSeconds(1f);
+        SceneManager.LoadSceneAsync("02. GameScene");
+    }
+
+    public void OnClicked_Start()
+    {
+        if (buttonaudio)
+        {
+            audio[1].Play();
+        }
+
+        if (audio[0].isPlaying)
+        {
+            audio[0].Stop();
+        }
+        StartCoroutine(LoadSceneCRT());
+    }
+    IEnumerator LoadSceneCRT()
+    {
+        float startTime = Time.time;
+        var op = SceneManager.LoadSceneAsync("02. GameScene");
+        op.allowSceneActivation = false;
+
+        while (!op.isDone)
+        {
+            yield return null;
+            loading_bar.fillAmount = op.progress;
+            if (Time.time - startTime >= 1.6f)
+            {
+                if (op.progress >= 0.9f)
+                {
+                    op.allowSceneActivation = true;
+                }
+
+            }
+        }
+    }
+
+
+}
