@@ -1,24 +1,12 @@
 using LitJson;
 using Spine;
 using Spine.Unity;
-using Spine.Unity.Examples;
 using UnityEngine;
-using UnityEngine.Assertions;
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
-using UnityEngine.Networking;
 using UnityEngine.UI;
-using UnityEngine.AI;
-using Animation = Spine.Animation;
-using hedwig.threading;
-using Data;
 using UnityEngine.SceneManagement;
 using System.Security.Cryptography;
-using SimpleJSON;
 using UnityEngine.Purchasing;
-using Ayteu;
 using UnityEngine.Advertisements;
-using UnityEngine.Profiling;
 
 public partial class J_GameManager : MonoBehaviour,IStoreListener
 {

@@ -6,7 +6,6 @@ using LitJson;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
-using PolyAndCode.UI;
 using UnityEngine.Purchasing;
 using UnityEngine.Purchasing.Security;
 public partial class J_GameManager : MonoBehaviour, IStoreListener

@@ -1,5 +1,4 @@
 using LitJson;
-using Security;
 using Spine;
 using Spine.Unity;
 using System.Collections;
