@@ -124,17 +124,18 @@ public class JobTests
     public void Job07_BrokenWeapon()
     {
         J_GameManager game = Scenes.Named();
-        Rules.Break(game);
+        Scenes.Break(game);
+        Assert.True(game.weapone_broken);
         Click("OnClicked_Retire");
         Assert.False(game.weapone_broken);
         Assert.Equal(1000 - 76, game.player_bokgu);
 
-        Rules.Break(game);
+        Scenes.Break(game);
         Click("OnClicked_Retire_free");
         Assert.False(game.weapone_broken);
         Assert.True(game.weapone_up_go_button_Obj.activeSelf);
 
-        Rules.Break(game);
+        Scenes.Break(game);
         int iron = game.player_jaryo;
         Click("OnClicked_Restart");
         Assert.False(game.weapone_broken);
@@ -445,6 +446,7 @@ public class JobTests
         Click("OnAudio_Sel 2");
         Assert.False(game.main_audio_sourse_obj[0].isPlaying);
         Assert.False(game.effect_audio_On);
+        Assert.Contains("main_audio_On=0", Scenes.Read("PlayerPrefs.txt"));
 
         Scenes.Load("01. LoginScene");
         J_LoginManager login = (J_LoginManager)Player.Script();

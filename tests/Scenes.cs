@@ -57,6 +57,15 @@ static class Scenes
         return game;
     }
 
+    /// <summary>Breaks the forge weapon: level 38 succeeds only on a roll of 1.</summary>
+    public static void Break(J_GameManager game)
+    {
+        game.weapone_lv = 38;
+        UnityEngine.Random.InitState(1);
+        Player.Command("OnClicked_Upgrade");
+        Player.Command("wait 3");
+    }
+
     public static string Read(string file)
     {
         return File.ReadAllText(Application.persistentDataPath + file);
