@@ -22,10 +22,17 @@ public static class Player
         string line;
         while ((line = Console.ReadLine()) != null)
         {
-            string output = line.Trim().Length > 0 ? Command(line.Trim()) : "";
-            if (output != "")
+            try
             {
-                Console.WriteLine(output);
+                string output = line.Trim().Length > 0 ? Command(line.Trim()) : "";
+                if (output != "")
+                {
+                    Console.WriteLine(output);
+                }
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("명령을 실행할 수 없습니다: " + e.Message);
             }
         }
     }
@@ -35,7 +42,7 @@ public static class Player
         Engine.builders["01. LoginScene"] = () =>
         {
             J_LoginManager login = new GameObject("LoginManager").AddComponent<J_LoginManager>();
-            Fill(login);
+            Fill(login, 2);
         };
         Engine.builders["02. GameScene"] = () =>
         {
@@ -44,7 +51,7 @@ public static class Player
             admob.AddComponent<J_Add_RewardCtrl>();
             admob.AddComponent<J_Add_bannerCtrl>();
             J_GameManager game = new GameObject("GameManager").AddComponent<J_GameManager>();
-            Fill(game);
+            Fill(game, entries);
             game.item_sel = new int[21];
             game.item_option_sel = new int[21];
             game.item_option_lv = new int[21];
@@ -64,15 +71,15 @@ public static class Player
     }
 
     /// <summary>Gives every engine-type field of the script a fresh object of its type.</summary>
-    static void Fill(MonoBehaviour script)
+    static void Fill(MonoBehaviour script, int size)
     {
         foreach (FieldInfo field in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
             Type type = field.FieldType;
             if (type.IsArray && IsPart(type.GetElementType()))
             {
-                Array array = Array.CreateInstance(type.GetElementType(), entries);
-                for (int i = 0; i < entries; i++)
+                Array array = Array.CreateInstance(type.GetElementType(), size);
+                for (int i = 0; i < size; i++)
                 {
                     array.SetValue(Part(type.GetElementType(), field.Name + "[" + i + "]"), i);
                 }
@@ -138,7 +145,7 @@ public static class Player
                 && (!hasNumber || m.GetParameters()[0].ParameterType == typeof(int)));
         if (method == null)
         {
-            return "알 수 없는 명령: " + line;
+            return "알 수 없는 명령이거나 인자가 맞지 않습니다: " + line;
         }
         try
         {

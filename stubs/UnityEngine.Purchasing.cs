@@ -8,13 +8,13 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
+    public enum ProductType { Consumable }
 
-    public enum PurchaseProcessingResult { Complete, Pending }
+    public enum PurchaseProcessingResult { Complete }
 
-    public enum PurchaseFailureReason { PurchasingUnavailable, PaymentDeclined, UserCancelled, Unknown }
+    public enum PurchaseFailureReason { PaymentDeclined, UserCancelled }
 
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+    public enum InitializationFailureReason { PurchasingUnavailable }
 
     public interface IPurchasingModule { }
 
@@ -52,13 +52,8 @@ namespace UnityEngine.Purchasing
 
     public class ConfigurationBuilder
     {
-        public readonly List<string> products = new List<string>();
         public static ConfigurationBuilder Instance(IPurchasingModule module) { return new ConfigurationBuilder(); }
-        public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
-        {
-            products.Add(id);
-            return this;
-        }
+        public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs) { return this; }
     }
 
     public class ProductDefinition

@@ -84,7 +84,7 @@ namespace UnityEngine
         public override string ToString() { return name; }
     }
 
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+    public enum FontStyle { Normal, BoldAndItalic }
 
     public class Animator : Behaviour
     {

@@ -422,7 +422,7 @@ public class JobTests
     {
         J_GameManager game = Scenes.Named();
         string log = Scenes.Printed(() => Click("OnBtnPurchaseClicked 0"));
-        Assert.Contains("구매 실패", log);
+        Assert.Contains("구매 실패 : PaymentDeclined", log);
         Assert.Equal(1000000, game.player_gold);
 
         IStoreListener store = game;
