@@ -105,6 +105,7 @@ public static class Player
         }
         if (type == typeof(GameObject))
         {
+            // Panels start hidden until the code shows them.
             GameObject obj = new GameObject(name);
             obj.SetActive(false);
             if (name.StartsWith("player_weapone_effect_Obj"))

@@ -219,6 +219,7 @@ namespace UnityEngine
             {
                 routine.stopped = true;
             }
+            routines.RemoveAll(r => r.owner == owner);
         }
 
         static void Step(Routine routine)
@@ -245,7 +246,7 @@ namespace UnityEngine
         /// <summary>Lets the game run this many seconds, frame by frame.</summary>
         public static void Run(float seconds)
         {
-            for (float t = 0; t < seconds; t += frame)
+            for (int i = 0; i < Math.Round(seconds / frame); i++)
             {
                 now += frame * Time.timeScale;
                 Time.time = (float)now;
