@@ -4,7 +4,6 @@
 // own call may hand the game a purchase.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
 {
@@ -45,9 +44,8 @@ namespace UnityEngine.Purchasing
 
     public class IDs : IEnumerable
     {
-        readonly Dictionary<string, string> ids = new Dictionary<string, string>();
-        public void Add(string id, string store) { ids[store] = id; }
-        public IEnumerator GetEnumerator() { return ids.GetEnumerator(); }
+        public void Add(string id, string store) { }
+        public IEnumerator GetEnumerator() { yield break; }
     }
 
     public class ConfigurationBuilder
