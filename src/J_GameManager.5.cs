@@ -633,8 +633,8 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
     }
 
     /// <summary>
-    /// The main attack loop for dungeon and tower fights. It stops when the fight ends, when the
-    /// player's HP runs out, or when skill 23 is active.
+    /// The main attack loop for dungeon and tower fights. It stops when the fight ends, or when the
+    /// player's HP runs out and skill 23 (the one-time revive) is not left.
     /// </summary>
     IEnumerator OnBattle_Player_ATK()
     {
@@ -645,7 +645,7 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
 
         int hit_count = 0;
 
-        while (!gameover && player_hp > 0 && !skill_sel_on[23])
+        while (!gameover && (player_hp > 0 || skill_sel_on[23]))
         {
 
 

@@ -597,10 +597,9 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
         player_gold += 50000000;
         player_cash += 20000;
         player_jaryo += 100;
-        for(int i = 0; i < player_up_jaryo.Length; ++i)
+        for(int i = 0; i < 3; ++i)
         {
-            // Index 0 gets 300, index 1 gets 200, and index 2 gets 100. Any index from 3 up would
-            // be given zero or a negative amount.
+            // Index 0 gets 300, index 1 gets 200, and index 2 gets 100. The others are not touched.
             player_up_jaryo[i] += 100 * (3 - i);
         }
         OnGUI_Player_info();

@@ -867,7 +867,7 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
             else if (e.purchasedProduct.definition.id.Equals(sProductIds[7])) // battle_spd_up
             {
                 //2배속 터치 권한 구매
-                TEST_ITEM_IN3(); // 프리미엄 패키지
+                TEST_SHOP_3BATTLE_PERCHASE(); // 3배속 이용권
                 Player_Save_Func(); //캐릭터 데이터 저장
             }
         }
