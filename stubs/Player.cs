@@ -1,7 +1,7 @@
 // Stand-in for the Unity player (the start). It builds the two scenes in code, as the scene files
 // would: one object per inspector field of the scripts, blank sprites for the art. Then it takes
 // typed clicks from standard input: `<handler> [number]`, `type <text>`, `wait <seconds>`,
-// `show [field]`.
+// `show [field]`. Paid grants are refused: only the store's purchase gives them.
 using System;
 using System.Collections;
 using System.Globalization;
@@ -14,6 +14,8 @@ using UnityEngine.UI;
 public static class Player
 {
     const int entries = 41;
+    // The paid grants: the game gives them only from ProcessPurchase, after the store's receipt.
+    static readonly string[] paid = { "TEST_ITEM_IN", "TEST_ITEM_IN2", "TEST_ITEM_IN3", "TEST_SHOP_3BATTLE_PERCHASE", "On_Add_Remove_Ctrl" };
 
     public static void Main()
     {
@@ -141,6 +143,10 @@ public static class Player
         }
         int number = 0;
         bool hasNumber = rest != null && int.TryParse(rest, out number);
+        if (paid.Contains(words[0]) || (words[0] == "TEST_SHOT_CASH" && number != 0))
+        {
+            return "유료 상품은 스토어 결제로만 받을 수 있습니다: OnBtnPurchaseClicked 0~7";
+        }
         MethodInfo method = script.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
             .FirstOrDefault(m => m.Name == words[0] && m.GetParameters().Length == (hasNumber ? 1 : 0)
                 && (!hasNumber || m.GetParameters()[0].ParameterType == typeof(int)));
@@ -173,6 +179,10 @@ public static class Player
             return "알 수 없는 필드: " + name;
         }
         object value = field.GetValue(script);
+        if (value is MakeScene scene)
+        {
+            value = scene.GetComponent<SkeletonAnimation>();
+        }
         if (value is IEnumerable list && !(value is string))
         {
             return string.Join("\n", list.Cast<object>().Select((v, i) => name + "[" + i + "]: " + v));

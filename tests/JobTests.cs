@@ -372,7 +372,7 @@ public class JobTests
         Click("TEST_SHOT_TICKET 10");
         Click("TEST_SHOT_BOKGU 1");
         Click("TEST_SHOT_OPTION 1");
-        Click("TEST_SHOT_CASH 1000");
+        game.TEST_SHOT_CASH(1000);
         Assert.Equal(10000 - 100 - 10 + 1000, game.player_cash);
         Assert.Equal(1000000 + 1000000 - 50000 - 100000, game.player_gold);
         Assert.Equal(1010, game.player_ticket);
@@ -408,7 +408,7 @@ public class JobTests
     {
         J_GameManager game = Scenes.Named();
         Assert.True(Advertisement.Banner.shown);
-        Click("On_Add_Remove_Ctrl");
+        game.On_Add_Remove_Ctrl();
         Assert.False(Advertisement.Banner.shown);
         Assert.False(game.shop_buy_button[1].interactable);
         Assert.True(game.Checker_Obj[1].activeSelf);
@@ -430,9 +430,19 @@ public class JobTests
         Assert.Contains("구매 실패 : 비정상 결제", log);
         Assert.Equal(1000000, game.player_gold);
 
-        Click("TEST_ITEM_IN");
+        foreach (string paid in new[] { "TEST_ITEM_IN", "On_Add_Remove_Ctrl", "TEST_SHOT_CASH 1000" })
+        {
+            Assert.Contains("OnBtnPurchaseClicked", Player.Command(paid));
+        }
+        Assert.Equal(1000000, game.player_gold);
+        Assert.Equal(10000, game.player_cash);
+        Assert.False(game.player_add_remove_on);
+
+        int[] materials = (int[])game.player_up_jaryo.Clone();
+        game.TEST_ITEM_IN();
         Assert.Equal(51000000, game.player_gold);
-        Click("TEST_SHOP_3BATTLE_PERCHASE");
+        Assert.All(materials, (held, i) => Assert.True(game.player_up_jaryo[i] >= held));
+        game.TEST_SHOP_3BATTLE_PERCHASE();
         Assert.True(game.player_3battle_on);
         Assert.False(game.shop_buy_button[2].interactable);
     }
