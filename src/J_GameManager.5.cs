@@ -613,6 +613,7 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
             monster_hit_Text[monster_hit_count].color = new Color(206 / 255f, 10 / 255f, 10 / 255f, 255 / 255f);
             monster_hit_Text[monster_hit_count].text = damage.ToString("-#,##0");
         }
+        int hit_slot = monster_hit_count; // 이번에 보여준 칸
         monster_hit_count++;
 
         //progress
@@ -626,9 +627,8 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
             monster_hit_count = 0;
         }
         yield return new WaitForSeconds(0.5f);
-        // This hides the slot the shared counter points to now. Other hits may have moved it, so
-        // it can be a different slot from the one this call showed.
-        monster_hit_Text[monster_hit_count].gameObject.SetActive(false);
+        // This hides the slot this call showed, even if other hits have moved the shared counter.
+        monster_hit_Text[hit_slot].gameObject.SetActive(false);
 
     }
 
@@ -1040,6 +1040,7 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
             monster_hit_Text[monster_hit_count].color = new Color(206 / 255f, 10 / 255f, 10 / 255f, 255 / 255f);
             monster_hit_Text[monster_hit_count].text = damage.ToString("-#,##0");
         }
+        int hit_slot = monster_hit_count; // 이번에 보여준 칸
         monster_hit_count++;
 
         //9중격
@@ -1188,8 +1189,8 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
                     player_anim[0].SetTrigger("win");
 
                     // After clearing floor 50, tower mode is reset and the clear screen is shown.
-                    // The code below still runs, with top_level 0, so it matches the first band
-                    // and gives 0 HP and 0 power.
+                    // Battle_Clear stops every coroutine, this one too, so it ends at the yield
+                    // below and the code after it does not run.
                     battle_sel = false;
                     top_level = 0;
                     gameover = false;
@@ -1382,7 +1383,7 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
         }
 
         yield return new WaitForSeconds(0.5f);
-        monster_hit_Text[monster_hit_count].gameObject.SetActive(false);
+        monster_hit_Text[hit_slot].gameObject.SetActive(false);
     }
 
     /// <summary>

@@ -82,7 +82,7 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener {
                         // Skill 10 gives a second hit with chance lv*0.8+1 on a 1..100 roll, 0.1 s
                         // after the first. Each hit runs its own drain coroutines.
                         if(UnityEngine.Random.Range(1,101) < (skill_sel_on_lv[10]*0.8f+1)){
-                            StartCoroutine(OnBattle_Monster_hit(damage_p,cri));// 몬스터 HP 가감
+                            StartCoroutine(OnBattle_Monster_hit(damage_p,a));// 몬스터 HP 가감
                             // Drain runs only if either the flat or the percent drain is non-zero.
                             // Otherwise Player_Drain's minimum of 1 would heal on every hit.
                             if(player_drain_num != 0 || player_drain_rate != 0){StartCoroutine(Player_Drain(damage_p));}//흡혈
@@ -90,19 +90,19 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener {
                             yield return new WaitForSeconds (0.1f);
                             player_anim[0].SetTrigger("att1");
                             if(effect_audio_On){weapone_audio_sourse_obj[0].Play();}
-                            StartCoroutine(OnBattle_Monster_hit(damage_p,cri));// 몬스터 HP 가감
+                            StartCoroutine(OnBattle_Monster_hit(damage_p,a));// 몬스터 HP 가감
                             
                             if(player_drain_num != 0 || player_drain_rate != 0){StartCoroutine(Player_Drain(damage_p));}//흡혈
                             if(player_drain_mana_num != 0){StartCoroutine(Player_Drain_Mana(damage_p));}//흡정
                         }
                         else{
-                            StartCoroutine(OnBattle_Monster_hit(damage_p,cri));// 몬스터 HP 가감
+                            StartCoroutine(OnBattle_Monster_hit(damage_p,a));// 몬스터 HP 가감
                             if(player_drain_num != 0 || player_drain_rate != 0){StartCoroutine(Player_Drain(damage_p));}//흡혈
                             if(player_drain_mana_num != 0){StartCoroutine(Player_Drain_Mana(damage_p));}//흡정
                         }
                     }// 질풍
                     else{
-                        StartCoroutine(OnBattle_Monster_hit(damage_p,cri));// 몬스터 HP 가감
+                        StartCoroutine(OnBattle_Monster_hit(damage_p,a));// 몬스터 HP 가감
                         if(player_drain_num != 0 || player_drain_rate != 0){StartCoroutine(Player_Drain(damage_p));}//흡혈
                         if(player_drain_mana_num != 0){StartCoroutine(Player_Drain_Mana(damage_p));}//흡정
                     }
@@ -148,6 +148,7 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener {
             player_hit_Text[player_hit_count].text = damage.ToString("-#,##0");
         }
         // The hit texts form a ring of 10 slots (0..9) reused in turn.
+        int hit_slot = player_hit_count; // 이번에 보여준 칸
         player_hit_count++;
         if(player_hit_count>9){
             player_hit_count = 0;
@@ -189,15 +190,15 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener {
 
         yield return new WaitForSeconds (0.5f);
 
-        player_hit_Text[player_hit_count].gameObject.SetActive(false);
+        player_hit_Text[hit_slot].gameObject.SetActive(false);
     }//캐릭터 피격
     
     private IEnumerator Player_Recu_mp(){//배틀중 플레이어 자연 MP 회복
         while(!gameover){
             // MP regenerates every 0.2 s by 1 plus the truncated mana drain rate, and is capped at
-            // player_mp_max.
+            // player_mp_max_Result.
             player_mp += 1 + (int)player_drain_mana_rate; 
-            if(player_mp >= player_mp_max){player_mp = player_mp_max;}
+            if(player_mp >= player_mp_max_Result){player_mp = player_mp_max_Result;}
             Debug.Log("기력 : "+player_mp);
             OnGUI_Battle_Player_info();
             yield return new WaitForSeconds (0.2f);
@@ -222,11 +223,12 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener {
         player_hp += drain_Result;
         if(player_hp > player_hp_max_Result){player_hp=player_hp_max_Result;}
         OnGUI_Battle_Player_info();
+        int drain_slot = player_drain_count; // 이번에 보여준 칸
         player_drain_count ++;
         if(player_drain_count>9){player_drain_count=0;}
         yield return new WaitForSeconds (0.5f);
-        // The counter was already advanced, so this hides the slot after the one shown.
-        player_drain_Text[player_drain_count].gameObject.SetActive(false);
+        // The counter was already advanced, so this hides the slot kept before that.
+        player_drain_Text[drain_slot].gameObject.SetActive(false);
     }
 
     private IEnumerator Player_Drain_Mana(int damage){ // 배틀 중 흡정
@@ -240,10 +242,11 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener {
         player_mp += drain_Mana_Result;
         if(player_mp > player_mp_max_Result){player_mp=player_mp_max_Result;}
         OnGUI_Battle_Player_info();
+        int drain_slot = player_drain_mana_count; // 이번에 보여준 칸
         player_drain_mana_count ++;
         if(player_drain_mana_count>9){player_drain_mana_count=0;}
         yield return new WaitForSeconds (0.5f);
-        player_drain_mana_Text[player_drain_mana_count].gameObject.SetActive(false);
+        player_drain_mana_Text[drain_slot].gameObject.SetActive(false);
     }
 
     public void OnClicked_Spd_potion(){//스피드포션 사용
@@ -335,8 +338,8 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener {
         if(skill_sel_on[13]){player_exp = player_exp + (skill_sel_on_lv[13]*4);} // 경험치상승
         if(skill_sel_on[14]){num = num + (int)(num * skill_sel_on_lv[14]*0.7f*0.01f);} // 효율극대화
         player_exp = player_exp + num;
-        // Several level-ups can happen from one gain. Levels stop at 99.
-        while(player_exp >= player_exp_max && player_lv < 99){
+        // Several level-ups can happen from one gain. Levels stop at 50.
+        while(player_exp >= player_exp_max && player_lv < 50){
             player_exp = player_exp - player_exp_max;player_lv++;
             if(player_lv == 5){libu_panel.SetActive(true);}
             OnPopup_Guide("LEVEL UP!");
@@ -344,9 +347,8 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener {
             player_hp_max = 1000 + (player_lv - 1)*player_lv*100;
             player_mp_max = 94 + player_lv*2;
             player_exp_max = player_lv * player_lv * 100;
-            // At level 50 the EXP is pinned to full and the method returns before
-            // Player_Save_Func.
-            if(player_lv == 50){player_exp = 1; player_exp = player_exp_max; OnGUI_Player_info(); return;}
+            // At level 50 the EXP is pinned to full and the loop ends, so the level is saved below.
+            if(player_lv == 50){player_exp = 1; player_exp = player_exp_max; OnGUI_Player_info(); break;}
         }// 레벨업
         if(player_lv == 50){player_exp = 1; player_exp = player_exp_max;} 
         OnGUI_Player_info();

@@ -311,13 +311,28 @@ public class JobTests
         Click("OnClicked_warfhole_map_sel_left");
         Assert.True(game.warfhole_sel_map_Obj[0].activeSelf);
 
+        game.equip_weapone_option_sel[0] = 16;
+        game.equip_weapone_option_power[0] = 50;
         Click("OnClicked_WarpHole 1");
         Assert.Equal("1", game.monster_lv_Text.text);
-        Click("wait 30");
+        Click("wait 5");
+        Assert.True(game.player_mp > game.player_mp_max);
+        Click("wait 25");
         Assert.Equal(2, game.player_warphole_lv);
         Assert.Equal(1 + 15, game.player_exp);
         Assert.True(game.warphole_button[1].interactable);
         Assert.True(game.Battle_sel_UI.activeSelf);
+
+        // Level 50 is the last: reaching it is saved, and further EXP keeps it there.
+        game.player_lv = 49;
+        game.player_exp_max = 240100;
+        game.player_exp = 240099;
+        Click("OnClicked_WarpHole 1");
+        Click("wait 30");
+        Assert.Contains("\"player_lv\":50", Scenes.Read("Player.json"));
+        Click("OnClicked_WarpHole 1");
+        Click("wait 30");
+        Assert.Equal(50, game.player_lv);
     }
 
     [Fact]
