@@ -880,6 +880,7 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
 
             for (int i = 0; i < 3; i++)
             {
+                weapone_socket[i] = -1;
                 weapone_socket_sel_Obj[i].SetActive(false);
             }
 
@@ -896,8 +897,8 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
             {
                 for (int i = 0; i < 1; i++)
                 {
-                    // Zero marks an open, empty socket, while reset uses -1 for a socket that
-                    // doesn't exist. Sockets above the rolled count keep their earlier value.
+                    // Zero marks an open, empty socket, while -1 marks a socket that doesn't
+                    // exist. Sockets above the rolled count were set to -1 above.
                     weapone_socket[i] = 0;
                     weapone_socket_sel_Obj[i].SetActive(true);
                 }

@@ -110,7 +110,7 @@ public class JobTests
     public void Job06_ForgeUpgrade()
     {
         J_GameManager game = Scenes.Named();
-        Random.InitState(1);
+        Random.InitState(10);
         Click("OnClicked_Upgrade");
         Assert.Equal(1000000 - 400, game.player_gold);
         Click("wait 3");
@@ -118,6 +118,13 @@ public class JobTests
         Assert.Equal("success", Scenes.Forge(game));
         Assert.Equal("아이템 레벨 : 2", game.weapone_lv_Text.text);
         Assert.Contains("\"weapone_lv\":2", Scenes.Read("UpgradeWeapone.json"));
+
+        // This roll gave a socket; the next success rolls none, so the weapon loses it.
+        Assert.Equal(0, game.weapone_socket[0]);
+        Click("OnClicked_Upgrade");
+        Click("wait 3");
+        Assert.Equal(3, game.weapone_lv);
+        Assert.Equal(new[] { -1, -1, -1 }, game.weapone_socket);
     }
 
     [Fact]
