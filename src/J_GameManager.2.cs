@@ -627,7 +627,7 @@ public void OnClicked_Repair(){
   if(equip_weapone_nagu < equip_weapone_nagu_max_Result){
     if(player_gold >= price){
       On_Sound_Effect(1);
-      equip_weapone_nagu = equip_weapone_nagu_max;
+      equip_weapone_nagu = equip_weapone_nagu_max_Result;
       player_gold -= price;
       player_item_get_Anim[0].Play(0);
     }else{
@@ -637,6 +637,7 @@ public void OnClicked_Repair(){
     }
     OnGUI_equip_weapone();
     Equip_weapone_Save_Func();
+    Player_Save_Func();
   }
 }
 

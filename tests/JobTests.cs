@@ -206,6 +206,7 @@ public class JobTests
         Click("OnClicked_Repair");
         Assert.Equal(game.equip_weapone_nagu_max, game.equip_weapone_nagu);
         Assert.Equal(gold - (game.equip_weapone_nagu_max - 3) * 5000, game.player_gold);
+        Assert.Equal(game.player_gold, Scenes.Game(false).player_gold);
     }
 
     [Fact]
