@@ -894,6 +894,8 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
     public void GO_libu()
     {
         Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.forgegame");
+        if(!libu_panel.activeSelf){return;} // 리뷰 보상은 레벨 5 리뷰 창에서 한 번만
+        libu_panel.SetActive(false);
         player_cash = player_cash + 100;
         OnGUI_Player_info();//화면 업데이트
         Player_Save_Func();

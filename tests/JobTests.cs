@@ -500,7 +500,9 @@ public class JobTests
     {
         J_GameManager game = Scenes.Named();
         Assert.Contains("OpenURL: https://cafe.example/community", Scenes.Printed(() => Click("Cafe_link_open")));
+        game.libu_panel.SetActive(true); // the review panel that level 5 opens
         Assert.Contains("OpenURL: ", Scenes.Printed(() => Click("GO_libu")));
+        Click("GO_libu");
         Assert.Equal(10100, game.player_cash);
         Assert.Equal(10100, Scenes.Game(false).player_cash);
     }
