@@ -647,7 +647,10 @@ public partial class J_GameManager : MonoBehaviour,IStoreListener
 				{
 					dogam_weapone_grade_Text.text = "<color=#7266F2FF>고급 검</color>";
 				}
-				dogam_weapone_grade_Text.text = "<color=#7266F2FF>고급</color>";
+				else
+				{
+					dogam_weapone_grade_Text.text = "<color=#7266F2FF>고급</color>";
+				}
 				dogam_weapone_name_Text.text = "<color=#7266F2FF>" + dogam_weapone_name_Text.text + "</color>";
 				dogam_weapone_back_Img.color = new Color(114.0f / 255.0f, 102.0f / 255.0f, 242.0f / 255.0f, 60.0f / 255.0f);
 				break;
@@ -664,7 +667,10 @@ public partial class J_GameManager : MonoBehaviour,IStoreListener
 				{
 					dogam_weapone_grade_Text.text = "<color=#62CC61FF>희귀 검</color>";
 				}
-				dogam_weapone_grade_Text.text = "<color=#62CC61FF>희귀</color>";
+				else
+				{
+					dogam_weapone_grade_Text.text = "<color=#62CC61FF>희귀</color>";
+				}
 				dogam_weapone_name_Text.text = "<color=#62CC61FF>" + dogam_weapone_name_Text.text + "</color>";
 				dogam_weapone_back_Img.color = new Color(98.0f / 255.0f, 204.0f / 255.0f, 97.0f / 255.0f, 60.0f / 255.0f);
 				break;
@@ -681,7 +687,10 @@ public partial class J_GameManager : MonoBehaviour,IStoreListener
 				{
 					dogam_weapone_grade_Text.text = "<color=#F266DBFF>유물 검</color>";
 				}
-				dogam_weapone_grade_Text.text = "<color=#F266DBFF>유물</color>";
+				else
+				{
+					dogam_weapone_grade_Text.text = "<color=#F266DBFF>유물</color>";
+				}
 				dogam_weapone_name_Text.text = "<color=#F266DBFF>" + dogam_weapone_name_Text.text + "</color>";
 				dogam_weapone_back_Img.color = new Color(242.0f / 255.0f, 102.0f / 255.0f, 219.0f / 255.0f, 60.0f / 255.0f);
 				break;
@@ -698,7 +707,10 @@ public partial class J_GameManager : MonoBehaviour,IStoreListener
 				{
 					dogam_weapone_grade_Text.text = "<color=#F2A666FF>전설 검</color>";
 				}
-				dogam_weapone_grade_Text.text = "<color=#F2A666FF>전설</color>";
+				else
+				{
+					dogam_weapone_grade_Text.text = "<color=#F2A666FF>전설</color>";
+				}
 				dogam_weapone_name_Text.text = "<color=#F2A666FF>" + dogam_weapone_name_Text.text + "</color>";
 				dogam_weapone_back_Img.color = new Color(255.0f / 255.0f, 120.0f / 255.0f, 48.0f / 255.0f, 60.0f / 255.0f);
 				break;

@@ -11,6 +11,7 @@ public class J_LoginManager : MonoBehaviour
     public AudioSource[] audio;
 
     public bool buttonaudio = true;
+    bool scene_loading = false; // 시작 버튼을 두 번 눌러도 게임 씬은 한 번만 불러온다
 
     
     private void Start()
@@ -58,6 +59,11 @@ public class J_LoginManager : MonoBehaviour
 
     public void OnClicked_Start()
     {
+        if (scene_loading)
+        {
+            return;
+        }
+        scene_loading = true;
         if (buttonaudio)
         {
             audio[1].Play();
