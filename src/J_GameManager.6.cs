@@ -227,7 +227,7 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener {
         player_drain_count ++;
         if(player_drain_count>9){player_drain_count=0;}
         yield return new WaitForSeconds (0.5f);
-        // The counter was already advanced, so this hides the slot kept before that.
+        // This hides the slot this call showed, kept before the counter advanced.
         player_drain_Text[drain_slot].gameObject.SetActive(false);
     }
 
