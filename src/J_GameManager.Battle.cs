@@ -1077,10 +1077,10 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
 
         //드랍 확률(기존 20퍼, 스킬 0.3% 당 1퍼, 그러니까 20퍼 + 레벨*0.6)
         //저주받은가죽
-        int mon_dead_drop = Random.Range(1, 101);
+        int drop_ran = Random.Range(1, 101);
         if (skill_sel_on[12])
         {
-            if (mon_dead_drop < 20f + skill_sel_on_lv[12] * 0.6f)
+            if (drop_ran < 20f + skill_sel_on_lv[12] * 0.6f)
             {
                 //드랍 표
                 if (battle_dungeon_lv == 12)
@@ -1107,7 +1107,7 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
         }
         else
         {
-            if (mon_dead_drop < 20)
+            if (drop_ran < 20)
             {
                 //드랍 표
                 if (battle_dungeon_lv == 12)

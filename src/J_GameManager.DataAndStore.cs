@@ -431,8 +431,8 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
 
     private IEnumerator Jewerly_Load_Co()
     {
-        JsonData Jewerly = JsonMapper.ToObject(File.ReadAllText(Application.persistentDataPath + "Jewerly.json"));
-        Jewerly_parsing(Jewerly);
+        JsonData JewerlyData = JsonMapper.ToObject(File.ReadAllText(Application.persistentDataPath + "Jewerly.json"));
+        Jewerly_parsing(JewerlyData);
         Debug.Log("보석 데이터 불러오기 완료");
         yield return null;
     }
@@ -492,8 +492,8 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
     }
     private IEnumerator Player_Load_Co()
     {
-        JsonData Player = JsonMapper.ToObject(File.ReadAllText(Application.persistentDataPath + "Player.json"));
-        Player_parsing(Player);
+        JsonData PlayerData = JsonMapper.ToObject(File.ReadAllText(Application.persistentDataPath + "Player.json"));
+        Player_parsing(PlayerData);
         Debug.Log("캐릭터 데이터 불러오기 완료");
         yield return null;
     }

@@ -46,13 +46,13 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener {
                     // A successful dodge keeps 20% of the damage (100 becomes 20), costs 10 MP and
                     // triggers a counterattack.
                     damage = (int)(damage - damage*0.8f);player_hp = player_hp - damage;player_mp = player_mp - 10;
-                    bool a = false; int damage_p = 0;
+                    bool cri_p = false; int damage_p = 0;
                     // The upper bound is +1 because int Random.Range excludes its maximum, so the
                     // weapon's max attack can roll. A crit doubles the damage, then adds the crit
                     // rate percent and the flat crit bonus.
-                    if(UnityEngine.Random.Range(1,101) <= player_cri){a = true; damage_p = UnityEngine.Random.Range(equip_weapone_att_min_Result,equip_weapone_att_max_Result+1);damage_p = damage_p*2;
+                    if(UnityEngine.Random.Range(1,101) <= player_cri){cri_p = true; damage_p = UnityEngine.Random.Range(equip_weapone_att_min_Result,equip_weapone_att_max_Result+1);damage_p = damage_p*2;
                     damage_p = damage_p + (int)(damage_p * player_cri_plus_rate * 0.01f) + player_cri_plus_damage;}
-                    else{a = false; damage_p = UnityEngine.Random.Range(equip_weapone_att_min_Result,equip_weapone_att_max_Result+1);}
+                    else{cri_p = false; damage_p = UnityEngine.Random.Range(equip_weapone_att_min_Result,equip_weapone_att_max_Result+1);}
 
                     // Skills 6, 7 and 8 share one hit counter capped at 9. Each active skill can
                     // advance it, so with several active it reaches the cap sooner.
@@ -68,7 +68,7 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener {
                     if(skill_sel_on[18]){
                         // The multiplier is lv*120%, so level 2 gives 2.4x. A crit is doubled
                         // again here, on top of the crit doubling above.
-                        if(a){damage_p = (int)((damage_p * skill_sel_on_lv[18] * 120 * 0.01f) * 2);}
+                        if(cri_p){damage_p = (int)((damage_p * skill_sel_on_lv[18] * 120 * 0.01f) * 2);}
                         else{damage_p = (int)(damage_p * skill_sel_on_lv[18] * 120 * 0.01f);}
                         // This is a one-shot skill: its flag is cleared, but its level is still
                         // read for the MP cost (lv*10). MP is floored at 0.
@@ -82,7 +82,7 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener {
                         // Skill 10 gives a second hit with chance lv*0.8+1 on a 1..100 roll, 0.1 s
                         // after the first. Each hit runs its own drain coroutines.
                         if(UnityEngine.Random.Range(1,101) < (skill_sel_on_lv[10]*0.8f+1)){
-                            StartCoroutine(OnBattle_Monster_hit(damage_p,a));// 몬스터 HP 가감
+                            StartCoroutine(OnBattle_Monster_hit(damage_p,cri_p));// 몬스터 HP 가감
                             // Drain runs only if either the flat or the percent drain is non-zero.
                             // Otherwise Player_Drain's minimum of 1 would heal on every hit.
                             if(player_drain_num != 0 || player_drain_rate != 0){StartCoroutine(Player_Drain(damage_p));}//흡혈
@@ -90,19 +90,19 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener {
                             yield return new WaitForSeconds (0.1f);
                             player_anim[0].SetTrigger("att1");
                             if(effect_audio_On){weapone_audio_sourse_obj[0].Play();}
-                            StartCoroutine(OnBattle_Monster_hit(damage_p,a));// 몬스터 HP 가감
+                            StartCoroutine(OnBattle_Monster_hit(damage_p,cri_p));// 몬스터 HP 가감
                             
                             if(player_drain_num != 0 || player_drain_rate != 0){StartCoroutine(Player_Drain(damage_p));}//흡혈
                             if(player_drain_mana_num != 0){StartCoroutine(Player_Drain_Mana(damage_p));}//흡정
                         }
                         else{
-                            StartCoroutine(OnBattle_Monster_hit(damage_p,a));// 몬스터 HP 가감
+                            StartCoroutine(OnBattle_Monster_hit(damage_p,cri_p));// 몬스터 HP 가감
                             if(player_drain_num != 0 || player_drain_rate != 0){StartCoroutine(Player_Drain(damage_p));}//흡혈
                             if(player_drain_mana_num != 0){StartCoroutine(Player_Drain_Mana(damage_p));}//흡정
                         }
                     }// 질풍
                     else{
-                        StartCoroutine(OnBattle_Monster_hit(damage_p,a));// 몬스터 HP 가감
+                        StartCoroutine(OnBattle_Monster_hit(damage_p,cri_p));// 몬스터 HP 가감
                         if(player_drain_num != 0 || player_drain_rate != 0){StartCoroutine(Player_Drain(damage_p));}//흡혈
                         if(player_drain_mana_num != 0){StartCoroutine(Player_Drain_Mana(damage_p));}//흡정
                     }
@@ -359,21 +359,21 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener {
         // The roll is 1..100. In battle_sel mode: 93% item 6, 5% item 7, and 2% item 11 only on
         // stage 4. Otherwise: 75% item 2, 10% item 5, 7% item 3, 3% item 4, and 5% the stage
         // material for stages 1 to 3. Any other case drops nothing and plays only the sound.
-        int debug_num = UnityEngine.Random.Range(1,101);
+        int item_ran = UnityEngine.Random.Range(1,101);
         int item_number = 0;
         //item_number 0(빈 칸) 1(빈 칸) 2(굴러다니는돌) 3(복구주문서) 4(재부여권) 5(입장권) 6(강화석) 
-        int item_num = UnityEngine.Random.Range(1,10);int debug_num2 = 0;// 굴러다니는 돌 개수
+        int item_num = UnityEngine.Random.Range(1,10);int option_sel = 0;// 굴러다니는 돌 개수
         if(effect_audio_On){item_get_audio_sourse_obj.Play();}
         if(battle_sel){// 몬스트 오름 1~1000
-            if(debug_num > 7){item_number = 6;}
-            else if(debug_num > 2){item_number = 7;}// 장신구
+            if(item_ran > 7){item_number = 6;}
+            else if(item_ran > 2){item_number = 7;}// 장신구
             else if(stage == 4){item_number = 11;}// 전설템재료
             else{return;}
         }else{
-            if(debug_num > 25){item_number = 2;}
-            else if(debug_num > 15){item_number = 5;}
-            else if(debug_num > 8){item_number = 3;}
-            else if(debug_num > 5){item_number = 4;}
+            if(item_ran > 25){item_number = 2;}
+            else if(item_ran > 15){item_number = 5;}
+            else if(item_ran > 8){item_number = 3;}
+            else if(item_ran > 5){item_number = 4;}
             else if(stage == 1){item_number = 8;}
             else if(stage == 2){item_number = 9;}
             else if(stage == 3){item_number = 10;}
@@ -419,8 +419,8 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener {
             case 7: // 악세서리
                 // The popup text and icon depend on this result. Cases outside 1..23 leave the
                 // slot's previous text and sprite.
-                debug_num2 = Get_Jewerly_ADD();
-                switch(debug_num2){
+                option_sel = Get_Jewerly_ADD();
+                switch(option_sel){
                     case 1:
                         battle_item_in_Text[item_in_count].text = "신의 자수정";
                         battle_item_in_Img[item_in_count].sprite = jewerly_option_Img[4];

@@ -621,9 +621,9 @@ public void OnClicked_BattleTop(){
 public void OnClicked_Repair(){
   // The repair cost is the missing durability times weapon level times 1000, e.g. 30 missing
   // points at level 5 costs 150,000.
-  int zero = equip_weapone_nagu_max_Result - equip_weapone_nagu;
+  int nagu_lack = equip_weapone_nagu_max_Result - equip_weapone_nagu;
   int gold = equip_weapone_lv*1000;
-  int price = zero*gold;
+  int price = nagu_lack*gold;
   if(equip_weapone_nagu < equip_weapone_nagu_max_Result){
     if(player_gold >= price){
       On_Sound_Effect(1);

@@ -32,7 +32,7 @@ public partial class J_GameManager : MonoBehaviour,IStoreListener
     {
 		// Derived stats are recalculated first so the durability, attack and speed text below
 		// shows this weapon's current values.
-		OnCul_updrade_weapon_option_Cul();
+		OnCul_upgrade_weapon_option_Cul();
 		if (weapone_broken)
         {
 			weapone_up_go_Obj.SetActive(false);

@@ -680,7 +680,7 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener //유니티 �
         return res_text;
     }
 
-    void OnCul_updrade_weapon_option_Cul()  // 강화시 아이템 무기 옵션 수치 계산
+    void OnCul_upgrade_weapon_option_Cul()  // 강화시 아이템 무기 옵션 수치 계산
     {
         weapone_att_min_Result = 0;
         weapone_att_max_Result = 0;

@@ -472,11 +472,12 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
         weapone_nagu_max = (int)(10 + weapone_lv * 5 * (weapone_grade * 0.5f));
         weapone_nagu = weapone_nagu_max;
         weapone_att_spd = 1f + 0.01f * weapone_lv;
-        int tem;
-        // Grade is 1 here, so tem is 2..9, and attack max is (int)(100 + 1.5) + tem = 101 + tem.
-        tem = Random.Range(1 + weapone_grade, 10);
-        weapone_att_max = (int)(100 + weapone_lv * weapone_lv * (weapone_grade * 1.5f)) + (weapone_lv * tem * weapone_grade);
-        weapone_att_min = (int)(100 + weapone_lv * weapone_lv * (weapone_grade * 0.8f)) + (weapone_lv * tem * weapone_grade);
+        int att_ran;
+        // Grade is 1 here, so att_ran is 2..9, and attack max is (int)(100 + 1.5) + att_ran =
+        // 101 + att_ran.
+        att_ran = Random.Range(1 + weapone_grade, 10);
+        weapone_att_max = (int)(100 + weapone_lv * weapone_lv * (weapone_grade * 1.5f)) + (weapone_lv * att_ran * weapone_grade);
+        weapone_att_min = (int)(100 + weapone_lv * weapone_lv * (weapone_grade * 0.8f)) + (weapone_lv * att_ran * weapone_grade);
 
         weapone_sel_go_Button.interactable = false;
 
@@ -531,10 +532,10 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
     /// </summary>
     public void OnClicked_Upgrade()
     {
-        int r;
-        int rr;
+        int up_ran;
+        int grade_ran;
 
-        int a = 0;
+        int up_per = 0;
         // The branches are checked in order, so the fixed levels 5, 10, 20, 25, 15 and 30 are
         // caught before the range tests. "lv >= 39" must also come before the level-35 gold check
         // and before "lv >= 31". Reordering them would charge the wrong currency.
@@ -722,52 +723,52 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
             }
         }
 
-        // Two independent rolls in 1..100: r decides success, rr picks the new grade. The grade
-        // roll is taken even on failure and then ignored.
-        r = Random.Range(1, 101);
+        // Two independent rolls in 1..100: up_ran decides success, grade_ran picks the new grade.
+        // The grade roll is taken even on failure and then ignored.
+        up_ran = Random.Range(1, 101);
 
         // The success threshold falls by 2 per level, so the chance is (101 - 2*lv)%. For example,
-        // at level 10 a = 81, so r must be 81 or less, an 81% chance.
-        a = 101 - weapone_lv * 2;
+        // at level 10 up_per = 81, so up_ran must be 81 or less, an 81% chance.
+        up_per = 101 - weapone_lv * 2;
         // From level 31 an extra 3*(lv - 30) is taken off. For example, at level 35: 101 - 70 =
         // 31, minus 15 gives 16, a 16% chance.
         if (weapone_lv >= 31)
         {
-            a = a - 2 * (weapone_lv + 10 - 40) - (weapone_lv + 10 - 40);
+            up_per = up_per - 2 * (weapone_lv + 10 - 40) - (weapone_lv + 10 - 40);
         }
         // This floor keeps at least a 1% chance. Without it, high levels would make a zero or
-        // negative threshold that r (never below 1) could never meet.
-        if (a <= 0)
-            a = 1;
+        // negative threshold that up_ran (never below 1) could never meet.
+        if (up_per <= 0)
+            up_per = 1;
 
-        rr = Random.Range(1, 101);
+        grade_ran = Random.Range(1, 101);
 
         // On success the level rises before the grade and stats are rolled, so every formula below
         // uses the new level.
-        if (r <= a)
+        if (up_ran <= up_per)
         {
             StartCoroutine(upgrade_anim(true));
             weapone_lv++;
 
-            // Grade odds from rr: 1 = 40%, 2 = 30%, 3 = 15%, 4 = 10%, 5 = 5%. The last test always
-            // holds, because rr never exceeds 100.
-            if (rr <= 40)
+            // Grade odds from grade_ran: 1 = 40%, 2 = 30%, 3 = 15%, 4 = 10%, 5 = 5%. The last test
+            // always holds, because grade_ran never exceeds 100.
+            if (grade_ran <= 40)
             {
                 weapone_grade = 1;
             }
-            else if (rr <= 70)
+            else if (grade_ran <= 70)
             {
                 weapone_grade = 2;
             }
-            else if (rr <= 85)
+            else if (grade_ran <= 85)
             {
                 weapone_grade = 3;
             }
-            else if (rr <= 95)
+            else if (grade_ran <= 95)
             {
                 weapone_grade = 4;
             }
-            else if (rr <= 100)
+            else if (grade_ran <= 100)
             {
                 weapone_grade = 5;
             }
@@ -797,33 +798,33 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
                 weapone_att_spd = 1f + 0.06f * weapone_lv;
             }
 
-            int tem;
-            // Random.Range with ints excludes the upper bound, so tem is taken from 1+grade to 9.
+            int att_ran;
+            // Random.Range with ints excludes the upper bound, so att_ran is taken from 1+grade to 9.
             // Grade 5 gives 6 to 9.
-            tem = Random.Range(1 + weapone_grade, 10);
+            att_ran = Random.Range(1 + weapone_grade, 10);
 
-            // Attack is 100 + lv² * grade * k plus a lv*tem*grade term, and k grows in each level
-            // band. For example, at level 5, grade 2, tem 4: max = 100 + 25*5.8 = 245, plus
+            // Attack is 100 + lv² * grade * k plus a lv*att_ran*grade term, and k grows in each
+            // level band. For example, at level 5, grade 2, att_ran 4: max = 100 + 25*5.8 = 245, plus
             // (int)(40*0.4) = 16, giving 261.
             if (weapone_lv <= 15)
             {
-                weapone_att_max = (int)(100 + weapone_lv * weapone_lv * (weapone_grade * 2.9f)) + (int)((weapone_lv * tem * weapone_grade) * 0.4f);
-                weapone_att_min = (int)(100 + weapone_lv * weapone_lv * (weapone_grade * 1.2f)) + (int)((weapone_lv * tem * weapone_grade) * 0.4f);
+                weapone_att_max = (int)(100 + weapone_lv * weapone_lv * (weapone_grade * 2.9f)) + (int)((weapone_lv * att_ran * weapone_grade) * 0.4f);
+                weapone_att_min = (int)(100 + weapone_lv * weapone_lv * (weapone_grade * 1.2f)) + (int)((weapone_lv * att_ran * weapone_grade) * 0.4f);
             }
             else if (weapone_lv <= 30)
             {
-                weapone_att_max = (int)(100 + weapone_lv * weapone_lv * (weapone_grade * 7f)) + (int)((weapone_lv * tem * weapone_grade) * 0.6f);
-                weapone_att_min = (int)(100 + weapone_lv * weapone_lv * (weapone_grade * 2.7f)) + (int)((weapone_lv * tem * weapone_grade) * 0.6f);
+                weapone_att_max = (int)(100 + weapone_lv * weapone_lv * (weapone_grade * 7f)) + (int)((weapone_lv * att_ran * weapone_grade) * 0.6f);
+                weapone_att_min = (int)(100 + weapone_lv * weapone_lv * (weapone_grade * 2.7f)) + (int)((weapone_lv * att_ran * weapone_grade) * 0.6f);
             }
             else if (weapone_lv < 40)
             {
-                weapone_att_max = (int)(100 + weapone_lv * weapone_lv * (weapone_grade * 14f)) + (int)((weapone_lv * tem * weapone_grade) * 0.8f);
-                weapone_att_min = (int)(100 + weapone_lv * weapone_lv * (weapone_grade * 7.25f)) + (int)((weapone_lv * tem * weapone_grade) * 0.8f);
+                weapone_att_max = (int)(100 + weapone_lv * weapone_lv * (weapone_grade * 14f)) + (int)((weapone_lv * att_ran * weapone_grade) * 0.8f);
+                weapone_att_min = (int)(100 + weapone_lv * weapone_lv * (weapone_grade * 7.25f)) + (int)((weapone_lv * att_ran * weapone_grade) * 0.8f);
             }
             else if (weapone_lv == 40)
             {
-                weapone_att_max = (int)(100 + weapone_lv * weapone_lv * (weapone_grade * 22f)) + (weapone_lv * tem * weapone_grade);
-                weapone_att_min = (int)(100 + weapone_lv * weapone_lv * (weapone_grade * 16f)) + (weapone_lv * tem * weapone_grade);
+                weapone_att_max = (int)(100 + weapone_lv * weapone_lv * (weapone_grade * 22f)) + (weapone_lv * att_ran * weapone_grade);
+                weapone_att_min = (int)(100 + weapone_lv * weapone_lv * (weapone_grade * 16f)) + (weapone_lv * att_ran * weapone_grade);
             }
 
         }

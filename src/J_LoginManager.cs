@@ -16,9 +16,9 @@ public class J_LoginManager : MonoBehaviour
     
     private void Start()
     {
-        int i = 1;
-        i = PlayerPrefs.GetInt("main_audio_On", i);
-        if(i == 1)
+        int int_on = 1;
+        int_on = PlayerPrefs.GetInt("main_audio_On", int_on);
+        if(int_on == 1)
         {
             audio[0].Play();
         }
@@ -30,9 +30,9 @@ public class J_LoginManager : MonoBehaviour
             }
         }
 
-        i = 1;
-        i = PlayerPrefs.GetInt("effect_audio_On", i);
-        if (i == 1)
+        int_on = 1;
+        int_on = PlayerPrefs.GetInt("effect_audio_On", int_on);
+        if (int_on == 1)
         {
             buttonaudio = true;
         }
