@@ -99,23 +99,23 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
             if (dungeon_lv == 50)
             {
                 monster_num = 6;
-                monster_name_Text.text = "지옥의 사령관"; ;
+                monster_name_Text.text = "지옥의 사령관";
 
             }
             else if (dungeon_lv == 40)
             {
                 monster_num = 5;
-                monster_name_Text.text = "지옥 문지기"; ;
+                monster_name_Text.text = "지옥 문지기";
             }
             else if (dungeon_lv == 30)
             {
                 monster_num = 4;
-                monster_name_Text.text = "악령 조련사"; ;
+                monster_name_Text.text = "악령 조련사";
             }
             else if (dungeon_lv == 20)
             {
                 monster_num = 3;
-                monster_name_Text.text = "파수꾼"; ;
+                monster_name_Text.text = "파수꾼";
             }
             else if (Random.Range(1, 3) == 1)
             {
@@ -135,17 +135,17 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
             if (dungeon_lv == 36)
             {
                 monster_num = 5;
-                monster_name_Text.text = "지옥 문지기"; ;
+                monster_name_Text.text = "지옥 문지기";
             }
             else if (dungeon_lv == 24)
             {
                 monster_num = 4;
-                monster_name_Text.text = "악령 조련사"; ;
+                monster_name_Text.text = "악령 조련사";
             }
             else if (dungeon_lv == 12)
             {
                 monster_num = 3;
-                monster_name_Text.text = "파수꾼"; ;
+                monster_name_Text.text = "파수꾼";
             }
             else if (Random.Range(1, 3) == 1)
             {
@@ -436,7 +436,6 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
                     OnGUI_Battle_Player_info();
 
 
-                    busuck_spd = 0;
                     damage += (int)(damage * skill_sel_on_lv[19] * 4 * 0.01f);
                     // This reads the current speed, which skill 6 stacks or skill 15 may already
                     // have changed.
@@ -848,7 +847,6 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
                     OnGUI_Battle_Player_info();
 
 
-                    busuck_spd = 0;
                     damage += (int)(damage * skill_sel_on_lv[19] * 4 * 0.01f);
                     busuck_spd = equip_weapone_att_spd_Result * skill_sel_on_lv[19] * 4 * 0.01f;
                 }

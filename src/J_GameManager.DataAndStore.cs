@@ -482,7 +482,7 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
 
         Debug.Log("캐릭터 데이터 저장 완료");
         //클래스 리스트를 제이슨으로 변경
-        JsonData saveJsonData = (JsonData)JsonMapper.ToJson(Player_data);
+        JsonData saveJsonData = JsonMapper.ToJson(Player_data);
         File.WriteAllText(Application.persistentDataPath + "Player.json", saveJsonData.ToString());
     }
     public void Player_Load_Func() //캐릭터 데이터 불러오기

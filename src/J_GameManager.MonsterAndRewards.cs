@@ -33,7 +33,7 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener {
             if(skill_sel_on[22]){
                 // Skill 22 reduces damage only while the player is at or below half HP. Level 10
                 // cuts 14%, so 200 becomes 172. The HP is subtracted here, not after the branch.
-                if((float)((float)player_hp / (float)player_hp_max_Result) <= 0.5f){
+                if((float)player_hp / player_hp_max_Result <= 0.5f){
                     damage = damage - (int)(damage * skill_sel_on_lv[22] * 1.4f * 0.01f);player_hp = player_hp - damage;
                     Debug.Log("단단함!!");
                 }    
@@ -160,7 +160,7 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener {
             if(skill_sel_on[23]){
                 // Skill 23 revives once per battle because its flag is cleared. At level 10 it
                 // restores 20% of max HP.
-                player_hp = 0;player_hp = (int)(player_hp_max_Result * skill_sel_on_lv[23] * 2 * 0.01f);skill_sel_on[23] = false;
+                player_hp = (int)(player_hp_max_Result * skill_sel_on_lv[23] * 2 * 0.01f);skill_sel_on[23] = false;
                 OnGUI_Battle_Player_info();
             }// 죄악의 인장
             else{
@@ -274,15 +274,15 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener {
     private void OnGUI_Battle_Player_info(){ // 생존 정보
         // Negative values are clamped first so the fill bars and text never show below 0.
         if(player_hp < 0){player_hp = 0;} if(player_mp < 0){player_mp = 0;}
-        player_hp_Img.fillAmount = (float)((float)player_hp/(float)player_hp_max_Result);
-        player_mp_Img.fillAmount = (float)((float)player_mp/(float)player_mp_max_Result);
+        player_hp_Img.fillAmount = (float)player_hp/player_hp_max_Result;
+        player_mp_Img.fillAmount = (float)player_mp/player_mp_max_Result;
         player_hp_Text.text = player_hp + "/" + player_hp_max_Result;
         player_mp_Text.text = player_mp + "/" + player_mp_max_Result;
     }//플레이어 생존 정보
 
     private void OnGUI_Battle_Monster_info(){ // 생존 정보
         // Monster HP is not clamped here, so the fill amount relies on Image clamping it to 0..1.
-        monster_hp_Img.fillAmount = (float)((float)monster_hp/(float)monster_hp_max);
+        monster_hp_Img.fillAmount = (float)monster_hp/monster_hp_max;
     }
     #endregion//OnGUI
 
@@ -348,9 +348,9 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener {
             player_mp_max = 94 + player_lv*2;
             player_exp_max = player_lv * player_lv * 100;
             // At level 50 the EXP is pinned to full and the loop ends, so the level is saved below.
-            if(player_lv == 50){player_exp = 1; player_exp = player_exp_max; OnGUI_Player_info(); break;}
+            if(player_lv == 50){player_exp = player_exp_max; OnGUI_Player_info(); break;}
         }// 레벨업
-        if(player_lv == 50){player_exp = 1; player_exp = player_exp_max;} 
+        if(player_lv == 50){player_exp = player_exp_max;} 
         OnGUI_Player_info();
         Player_Save_Func();
     }//플레이어 경험치 상승 및 레벨업

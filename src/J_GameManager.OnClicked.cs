@@ -70,17 +70,13 @@ public void OnClicked_Upgrade_grade(){
       player_item_get_Anim[2].Play(0);
       equip_weapone_grade += 1;
 
-      int sel = 0;
-      int lv = 0;
       // After the grade increase, the new option goes into slot grade-2, e.g. reaching grade 2
       // fills slot 0 and reaching grade 5 fills slot 3.
       equip_weapone_option_sel_Obj[equip_weapone_grade-2].SetActive(true);
       // Random.Range with int arguments excludes the upper bound, so the option selection is 1 to
       // 17 and the level is 1 to 5.
-      sel = Random.Range(1,18);
-      lv = Random.Range(1,6);
-      equip_weapone_option_sel[equip_weapone_grade-2] = sel;
-      equip_weapone_option_lv[equip_weapone_grade-2] = lv;
+      equip_weapone_option_sel[equip_weapone_grade-2] = Random.Range(1,18);
+      equip_weapone_option_lv[equip_weapone_grade-2] = Random.Range(1,6);
       equip_weapone_option_power[equip_weapone_grade-2] = Option_power_cul(equip_weapone_option_sel[equip_weapone_grade-2],equip_weapone_option_lv[equip_weapone_grade-2],equip_weapone_lv);
       OnGUI_equip_weapone();
       Equip_weapone_Save_Func();
@@ -101,15 +97,11 @@ public void OnClicked_Option_Reset(){
       player_REoption -= equip_weapone_price;
       player_item_get_Anim[4].Play(0);
       On_Sound_Effect(1);
-      int sel = 0;
-      int lv = 0;
 
       for(int i = 0; i < equip_weapone_grade-1; i++){
         equip_weapone_option_sel_Obj[i].SetActive(true);
-        sel = Random.Range(1,18);
-        lv = Random.Range(1,6);
-        equip_weapone_option_sel[i] = sel;
-        equip_weapone_option_lv[i] = lv;
+        equip_weapone_option_sel[i] = Random.Range(1,18);
+        equip_weapone_option_lv[i] = Random.Range(1,6);
         equip_weapone_option_power[i] = Option_power_cul(equip_weapone_option_sel[i],equip_weapone_option_lv[i],equip_weapone_lv);
       }
       OnGUI_equip_weapone();

@@ -358,7 +358,7 @@ public partial class J_GameManager : MonoBehaviour,IStoreListener
         player_lv_Text.text = "Lv." + player_lv.ToString("#,##0");
         player_name_Text.text = player_name;
         // Float division, so a player_exp_max of 0 gives Infinity or NaN instead of throwing.
-        player_exp_Img.fillAmount = ((float)player_exp) / ((float)player_exp_max);
+        player_exp_Img.fillAmount = (float)player_exp / player_exp_max;
         player_exp_Text.text = "" + player_exp.ToString("#,##0") + "/" + player_exp_max.ToString("#,##0");
         player_gold_Text.text = "" + player_gold.ToString("#,##0");
         player_cash_Text.text = "" + player_cash.ToString("#,##0");

@@ -277,7 +277,7 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
         // The fill ratio divides by this value, so it relies on player_lv being at least 1.
         player_weight_max = player_lv * 10;
         Weight_Text.text = player_weight + "/" + player_weight_max;
-        Weight_Img.fillAmount = (float)player_weight / (float)player_weight_max;
+        Weight_Img.fillAmount = (float)player_weight / player_weight_max;
     }
     public void OnGUI_Shop_potion()
     {

@@ -850,8 +850,6 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
             yield return new WaitForSeconds(0.1f);
             Window_UI_Obj[2].SetActive(false);
             Window_UI_Obj[3].SetActive(false);
-            int option_sel;
-            int option_lv;
             for (int i = 0; i < weapone_option_sel.Length; i++)
             {
                 weapone_option_sel_Obj[i].SetActive(false);
@@ -860,9 +858,6 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
                 weapone_option_lv[i] = 0;
             }
 
-            option_sel = 0;
-            option_lv = 0;
-
             // A weapon of grade g gets g-1 bonus options: grade 1 has none and grade 5 has four.
             // This assumes the option arrays hold at least four entries.
             for (int i = 0; i < weapone_grade - 1; i++)
@@ -870,10 +865,8 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
                 weapone_option_sel_Obj[i].SetActive(true);
                 // The option type is 1..17 and its level is 1..5, because the upper bounds are
                 // excluded.
-                option_sel = Random.Range(1, 18);
-                option_lv = Random.Range(1, 6);
-                weapone_option_sel[i] = option_sel;
-                weapone_option_lv[i] = option_lv;
+                weapone_option_sel[i] = Random.Range(1, 18);
+                weapone_option_lv[i] = Random.Range(1, 6);
                 // The option power is worked out from the weapon's new level, so it must come
                 // after the level increase in OnClicked_Upgrade.
                 weapone_option_power[i] = Option_power_cul(weapone_option_sel[i], weapone_option_lv[i], weapone_lv);
