@@ -4,13 +4,13 @@ using UnityEngine.Advertisements;
 using UnityEngine.Purchasing;
 using Xunit;
 
-/// <summary>One short test for each job of the game, through the scenes as the player builds them.</summary>
-public class JobTests
+/// <summary>One short test for each feature of the game, through the scenes as the player builds them.</summary>
+public class FeatureTests
 {
     static void Click(string command) { Player.Command(command); }
 
     [Fact]
-    public void Job01_TitleScreen()
+    public void TitleScreen()
     {
         Scenes.NewFolder();
         Scenes.Load("01. LoginScene");
@@ -23,7 +23,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_StartTheGame()
+    public void StartTheGame()
     {
         Scenes.NewFolder();
         Scenes.Load("01. LoginScene");
@@ -41,7 +41,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_GameStartAndSaves()
+    public void GameStartAndSaves()
     {
         Scenes.NewFolder();
         string log = Scenes.Printed(() => Scenes.Load("02. GameScene"));
@@ -67,7 +67,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_ChooseAName()
+    public void ChooseAName()
     {
         J_GameManager game = Scenes.Named();
         Assert.Equal(1, game.tutorial_num);
@@ -83,7 +83,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_Tutorial()
+    public void Tutorial()
     {
         J_GameManager game = Scenes.Named();
         int gold = game.player_gold;
@@ -107,7 +107,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_ForgeUpgrade()
+    public void ForgeUpgrade()
     {
         J_GameManager game = Scenes.Named();
         Random.InitState(10);
@@ -128,7 +128,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_BrokenWeapon()
+    public void BrokenWeapon()
     {
         J_GameManager game = Scenes.Named();
         Scenes.Break(game);
@@ -151,7 +151,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_SellTheForgeWeapon()
+    public void SellTheForgeWeapon()
     {
         J_GameManager game = Scenes.Named();
         Random.InitState(1);
@@ -165,7 +165,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_EquipTheForgeWeapon()
+    public void EquipTheForgeWeapon()
     {
         J_GameManager game = Scenes.Named();
         game.weapone_lv = 12;
@@ -186,7 +186,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_EquippedWeaponCare()
+    public void EquippedWeaponCare()
     {
         J_GameManager game = Scenes.Equipped(5);
         game.equip_weapone_grade = 1;
@@ -210,7 +210,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_CollectionBook()
+    public void CollectionBook()
     {
         J_GameManager game = Scenes.Equipped(5);
         int attack = game.equip_weapone_att_max;
@@ -238,7 +238,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_JewelInventory()
+    public void JewelInventory()
     {
         J_GameManager game = Scenes.Named();
         Click("TEST_SHOT_Jewelry 1");
@@ -260,7 +260,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_WeaponSockets()
+    public void WeaponSockets()
     {
         J_GameManager game = Scenes.Equipped(10);
         Click("OnClicked_socket_plus_select");
@@ -290,7 +290,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_GoblinBattle()
+    public void GoblinBattle()
     {
         J_GameManager game = Scenes.Equipped(5);
         int durability = game.equip_weapone_nagu;
@@ -308,7 +308,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_WarpHoleDungeon()
+    public void WarpHoleDungeon()
     {
         J_GameManager game = Scenes.Equipped(10);
         Click("OnClicked_Warphole_button_setting");
@@ -344,7 +344,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_Tower()
+    public void Tower()
     {
         J_GameManager game = Scenes.Equipped(10);
         Click("OnClicked_BattleTop");
@@ -358,7 +358,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_InBattle()
+    public void InBattle()
     {
         J_GameManager game = Scenes.Equipped(10);
         game.player_potion = new[] { 2, 2, 2 };
@@ -388,7 +388,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job18_Shop()
+    public void Shop()
     {
         J_GameManager game = Scenes.Named();
         Click("TEST_SHOT_GOLD 100");
@@ -414,7 +414,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job19_AdRewards()
+    public void AdRewards()
     {
         J_GameManager game = Scenes.Named();
         Click("TEST_SHOT_GOLD 0");
@@ -427,7 +427,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job20_AdRemovalAndBanner()
+    public void AdRemovalAndBanner()
     {
         J_GameManager game = Scenes.Named();
         Assert.True(Advertisement.Banner.shown);
@@ -441,7 +441,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job21_InAppPurchases()
+    public void InAppPurchases()
     {
         J_GameManager game = Scenes.Named();
         string log = Scenes.Printed(() => Click("OnBtnPurchaseClicked 0"));
@@ -471,7 +471,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job22_SoundSettings()
+    public void SoundSettings()
     {
         J_GameManager game = Scenes.Named();
         Assert.True(game.main_audio_sourse_obj[0].isPlaying);
@@ -496,7 +496,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job23_Links()
+    public void Links()
     {
         J_GameManager game = Scenes.Named();
         Assert.Contains("OpenURL: https://cafe.example/community", Scenes.Printed(() => Click("Cafe_link_open")));
