@@ -72,7 +72,6 @@ public partial class J_GameManager : MonoBehaviour, IStoreListener
     //Public Bool--------개수-30;
     bool battle_speed_on;
     bool gameover;
-    bool battle_over;
     bool battle_sel;
     int battle_dungeon_lv;
     int monster_num;
